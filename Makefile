@@ -7,6 +7,6 @@ bin/libgif.dll: stubs/libgif.c
 	mkdir -p bin
 	gcc -shared -fPIC -o $@ $< -lgif
 
-test: all
+test: bin/libgif.dll
 	$(MCS) tests/tests.cs -main:tests -out:bin/tests.exe
 	mono bin/tests.exe

@@ -16,11 +16,12 @@ internal class program : momiji_settings_base {
             return 1;
         }
         Thread.CurrentThread.CurrentUICulture = new CultureInfo(name_of_language(index));
+        int delay = (int)search_property(args, "delay", 100);
         Size size = Image.FromFile(files[1]).Size;
         gif_encoder encoder = new gif_encoder(files[0], size.Width, size.Height, (int)search_property(args, "max_color", 256),
             Color.FromName((string)search_property(args, "back_color", "white")));
         for (int i = 1; i < files.Length; i++) {
-            encoder.append_frame(new Bitmap(Image.FromFile(files[i]), size), (int)search_property(args, "delay", 100));
+            encoder.append_frame(new Bitmap(Image.FromFile(files[i]), size), delay);
         }
         encoder.accomplish();
         Console.WriteLine(names[index] + " " + files[0]);
