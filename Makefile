@@ -1,4 +1,4 @@
-MCS = mcs -r:System.Drawing 001_part/src/gif_encoder.cs 002_part/src/momiji_settings_base.cs src/program.cs
+MCS = mcs -r:System.Drawing src/gif_encoder.cs src/momiji_settings_base.cs src/program.cs
 
 all: bin/libgif.dll
 	$(MCS) -out:bin/program.exe
