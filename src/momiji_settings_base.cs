@@ -29,7 +29,7 @@ internal abstract class momiji_settings_base {
                 // Lower-casing the whole entry also lower-cases the value, and any second '='
                 // yields more than two parts, so such entries are skipped.
                 string[] property = entry.ToLower().Split('=');
-                if (2 == property.Length && name.ToLower() == property[0].Trim().ToLower()) {
+                if (2 == property.Length && name.ToLower() == property[0].Trim()) {
                     // The result takes the default's runtime type; a null default throws, and an
                     // unconvertible value throws rather than falling back.
                     return Convert.ChangeType(property[1].Trim(), value.GetType());
